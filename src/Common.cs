@@ -15,8 +15,11 @@ namespace strikeKeyboardMain
         /// v.2.3".
         /// </summary>
         public static string programNameVersion = programName + " v." + version.ToString("0.0");
-        public static string apiUrl = "https://portal.example/api/";
-        public static string productUrl = "https://www.example/training/play-html5-eworkshop.php";
+        /// <summary>
+        /// The program's config file may point these elsewhere (appSettings apiUrl and productUrl).
+        /// </summary>
+        public static string apiUrl = System.Configuration.ConfigurationManager.AppSettings["apiUrl"] ?? "https://portal.example/api/";
+        public static string productUrl = System.Configuration.ConfigurationManager.AppSettings["productUrl"] ?? "https://www.example/training/play-html5-eworkshop.php";
 
         public static int lvSubjectIndex = 0;
         public static int lvSubjectOrder = 0;

@@ -243,8 +243,11 @@ namespace strikeKeyboardMain
                         // empties the queue and exits at the top of the next pass.
                         Bluetooth.client = null;
                         this.bluetoothStop = true;
-                        picConnectStatus.Image = Properties.Resources.lightRed;
-                        MessageBox.Show("硬件狀態不正確，請返回主頁，再嘗試。\n\n\n", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        Invoke((MethodInvoker)delegate
+                        {
+                            picConnectStatus.Image = Properties.Resources.lightRed;
+                            MessageBox.Show("硬件狀態不正確，請返回主頁，再嘗試。\n\n\n", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        });
                     }
 
                 }
@@ -368,73 +371,77 @@ namespace strikeKeyboardMain
                     }
 
                     //顯示卡片編號
-                    var picArr = new PictureBox[] { picCard1, picCard2, picCard3, picCard4 };
-                    for (int i = 0; i < this.cardNos.Length; i++)
+                    // PictureBox images are set on the UI thread, like lisLog above.
+                    Invoke((MethodInvoker)delegate
                     {
-                        if (this.cardNos[i] == "")
+                        var picArr = new PictureBox[] { picCard1, picCard2, picCard3, picCard4 };
+                        for (int i = 0; i < this.cardNos.Length; i++)
                         {
-                            picArr[i].Image = Properties.Resources.sample;
-                            this.cardFileName[i] = "";
-                            this.cardFileStep[i] = "";
-                        }
-                        else
-                        {
-                            int cno = Convert.ToInt32(this.cardNos[i]);
-
-                            Bitmap sourceImage = Properties.Resources.sample2;
-                            int x = 0;
-                            int a = 462;
-                            int y = 0;
-                            Bitmap[] fileArr = { Properties.Resources.clap_animal, Properties.Resources.clap_face, Properties.Resources.clap_fruit, Properties.Resources.clap_text, Properties.Resources.clap_transportation };
-                            string[] fileArrName = { "clap_animal", "clap_face", "clap_fruit", "clap_text", "clap_transportation" };
-                            var cardMapping = new Dictionary<int, int>() {	//1~50張卡
-                                    {4,0},{5,1},{1,2},{2,3},{6,4},{7,5},{8,6},{9,7},{3,8},{10,9},
-                                    {11,0},{12,1},{13,2},{14,3},{15,4},{16,5},{17,6},{18,7},{19,8},{20,9},
-                                    {21,0},{22,1},{23,2},{24,3},{25,4},{26,5},{27,6},{28,7},{29,8},{30,9},
-                                    {31,0},{32,1},{33,2},{34,3},{35,4},{36,5},{37,6},{38,7},{39,8},{40,9},
-                                    {41,0},{42,1},{43,2},{44,3},{47,4},{48,5},{49,6},{50,7},{45,8},{46,9},
-                                    };
-                            // The tens range of the card number picks the sprite sheet. Cards 1–10
-                            // use sheet 0 and cards 41–50 use sheet 4.
-                            if (cno <= 10) { y = 0; }
-                            else if (cno <= 20) { y = 1; }
-                            else if (cno <= 30) { y = 2; }
-                            else if (cno <= 40) { y = 3; }
-                            else if (cno <= 50) { y = 4; }
-
-
-                            // The mapping gives the column on the sheet, and each cell is 462 px
-                            // wide. Card 23 gives sheet 2 ("clap_fruit"), column 2, x = 924 and
-                            // "step3". Card 47 gives sheet 4, column 4, x = 1848 and "step5".
-                            // Numbers outside 1–50 fall to the else branch.
-                            if (cardMapping.TryGetValue(cno, out int targetCard))
+                            if (this.cardNos[i] == "")
                             {
-                                x = targetCard * a;
-                                sourceImage = fileArr[y];
-                                this.cardFileName[i] = fileArrName[y];
-                                this.cardFileStep[i] = "step" + (targetCard + 1);
-
-                                Bitmap a3 = new Bitmap(a, a);
-                                using (Graphics g3 = Graphics.FromImage(a3))
-                                {
-                                    // Source and destination are the same size, so pixels copy 1:1
-                                    // and the 462×462 bitmap keeps only the cell that starts at x.
-                                    g3.DrawImage(sourceImage, new Rectangle(0, 0, 4620, a), new Rectangle(x, 0, 4620, a), GraphicsUnit.Pixel);
-                                }
-                                picArr[i].Image = a3;
-                                picArr[i].SizeMode = PictureBoxSizeMode.Zoom;
-
+                                picArr[i].Image = Properties.Resources.sample;
+                                this.cardFileName[i] = "";
+                                this.cardFileStep[i] = "";
                             }
                             else
                             {
-                                this.cardFileName[i] = "";
-                                this.cardFileStep[i] = "";
-                                picArr[i].Image = Properties.Resources.sample2;
-                                picArr[i].SizeMode = PictureBoxSizeMode.Zoom;
-                            }
+                                int cno = Convert.ToInt32(this.cardNos[i]);
 
+                                Bitmap sourceImage = Properties.Resources.sample2;
+                                int x = 0;
+                                int a = 462;
+                                int y = 0;
+                                Bitmap[] fileArr = { Properties.Resources.clap_animal, Properties.Resources.clap_face, Properties.Resources.clap_fruit, Properties.Resources.clap_text, Properties.Resources.clap_transportation };
+                                string[] fileArrName = { "clap_animal", "clap_face", "clap_fruit", "clap_text", "clap_transportation" };
+                                var cardMapping = new Dictionary<int, int>() {	//1~50張卡
+                                        {4,0},{5,1},{1,2},{2,3},{6,4},{7,5},{8,6},{9,7},{3,8},{10,9},
+                                        {11,0},{12,1},{13,2},{14,3},{15,4},{16,5},{17,6},{18,7},{19,8},{20,9},
+                                        {21,0},{22,1},{23,2},{24,3},{25,4},{26,5},{27,6},{28,7},{29,8},{30,9},
+                                        {31,0},{32,1},{33,2},{34,3},{35,4},{36,5},{37,6},{38,7},{39,8},{40,9},
+                                        {41,0},{42,1},{43,2},{44,3},{47,4},{48,5},{49,6},{50,7},{45,8},{46,9},
+                                        };
+                                // The tens range of the card number picks the sprite sheet. Cards 1–10
+                                // use sheet 0 and cards 41–50 use sheet 4.
+                                if (cno <= 10) { y = 0; }
+                                else if (cno <= 20) { y = 1; }
+                                else if (cno <= 30) { y = 2; }
+                                else if (cno <= 40) { y = 3; }
+                                else if (cno <= 50) { y = 4; }
+
+
+                                // The mapping gives the column on the sheet, and each cell is 462 px
+                                // wide. Card 23 gives sheet 2 ("clap_fruit"), column 2, x = 924 and
+                                // "step3". Card 47 gives sheet 4, column 4, x = 1848 and "step5".
+                                // Numbers outside 1–50 fall to the else branch.
+                                if (cardMapping.TryGetValue(cno, out int targetCard))
+                                {
+                                    x = targetCard * a;
+                                    sourceImage = fileArr[y];
+                                    this.cardFileName[i] = fileArrName[y];
+                                    this.cardFileStep[i] = "step" + (targetCard + 1);
+
+                                    Bitmap a3 = new Bitmap(a, a);
+                                    using (Graphics g3 = Graphics.FromImage(a3))
+                                    {
+                                        // Source and destination are the same size, so pixels copy 1:1
+                                        // and the 462×462 bitmap keeps only the cell that starts at x.
+                                        g3.DrawImage(sourceImage, new Rectangle(0, 0, 4620, a), new Rectangle(x, 0, 4620, a), GraphicsUnit.Pixel);
+                                    }
+                                    picArr[i].Image = a3;
+                                    picArr[i].SizeMode = PictureBoxSizeMode.Zoom;
+
+                                }
+                                else
+                                {
+                                    this.cardFileName[i] = "";
+                                    this.cardFileStep[i] = "";
+                                    picArr[i].Image = Properties.Resources.sample2;
+                                    picArr[i].SizeMode = PictureBoxSizeMode.Zoom;
+                                }
+
+                            }
                         }
-                    }
+                    });
                     Thread.Sleep(10);
                 }
             });
