@@ -312,7 +312,7 @@ namespace strikeKeyboardMain
                             for (int i2 = 0; i2 < tp2.Count; i2++)
                             {
                                 // The matched code is cut out of the stored reads, so the rebuilt
-                                // readData no longer holds it and one tap sends its key only once.
+                                // readData no longer holds it.
                                 tp2[i2] = tp2[i2].Replace(inputArray[i], string.Empty);
                             }
                             this.bluetoothInput.Clear();
@@ -320,6 +320,9 @@ namespace strikeKeyboardMain
                             {
                                 this.bluetoothInput.Enqueue(temp);
                             }
+                            // readData is only rebuilt after the next read, so it is cut there too
+                            // and one tap sends its key only once.
+                            this.readData = this.readData.Replace(inputArray[i], string.Empty);
 
                             //工作執行
                             System.Windows.Forms.SendKeys.SendWait(mapping[inputArray[i]]);
