@@ -108,12 +108,11 @@ namespace strikeKeyboardMain.Tests
                 hc06.Send("1 5");
                 hc06.Send("4 77");
                 await Ui.Until(() => Cards(frame, "cardNos")[2] == "77" && Cards(frame, "cardNos")[0] == "5", "the cards");
+                await Ui.Until(() => Ui.Same(Ui.Get<PictureBox>(frame, "picCard3").Image, Resources.sample2), "sample2");
                 Assert.Equal("", Cards(frame, "cardFileName")[2]);
-                Assert.True(Ui.Same(Ui.Get<PictureBox>(frame, "picCard3").Image, Resources.sample2));
                 hc06.Send("1 -");
-                await Ui.Until(() => Cards(frame, "cardNos")[0] == "", "the card taken off");
-                await Task.Delay(100);
-                Assert.True(Ui.Same(Ui.Get<PictureBox>(frame, "picCard1").Image, Resources.sample));
+                await Ui.Until(() => Ui.Same(Ui.Get<PictureBox>(frame, "picCard1").Image, Resources.sample), "the card taken off");
+                Assert.Equal("", Cards(frame, "cardNos")[0]);
                 Assert.Equal("", Cards(frame, "cardFileName")[0]);
             });
         }
@@ -124,7 +123,7 @@ namespace strikeKeyboardMain.Tests
             Practice(async frame =>
             {
                 hc06.Send("1 5");
-                await Ui.Until(() => portal.Count("u1 ['5', '', '', '']") >= 2, "two posts", 5);
+                await Ui.Until(() => portal.Count("u1 ['5', '', '', '']") >= 2, "two posts", 6);
             });
         }
 

@@ -26,6 +26,7 @@ namespace strikeKeyboardMain.Tests
     {
         public static readonly List<string> Messages = new List<string>();
         private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        private static readonly HashSet<Form> read = new HashSet<Form>();
 
         /// <summary>
         /// Under Mono the forms of every test share one UI thread: a second one does not get its
@@ -39,9 +40,13 @@ namespace strikeKeyboardMain.Tests
                 var watcher = new System.Windows.Forms.Timer { Interval = 100 };
                 watcher.Tick += (s, e) =>
                 {
-                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox") && f.Visible).ToList())
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
                     {
-                        Messages.Add(Get<string>(box, "msgbox_text"));
+                        // A box may stay open through a tick or two after Close: its text is kept once.
+                        if (read.Add(box))
+                        {
+                            Messages.Add(Get<string>(box, "msgbox_text"));
+                        }
                         box.Close();
                     }
                 };
@@ -82,7 +87,7 @@ namespace strikeKeyboardMain.Tests
                 }
                 done.Set();
             });
-            Assert.True(done.Wait(60000), "the forms did not finish");
+            Assert.True(done.Wait(60000), "the forms did not finish: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Text)));
             if (error != null)
             {
                 ExceptionDispatchInfo.Capture(error).Throw();

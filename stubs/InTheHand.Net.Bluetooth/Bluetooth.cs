@@ -101,7 +101,9 @@ namespace InTheHand.Net.Sockets
 
         internal static bool IsLinked(BluetoothAddress address)
         {
-            lock (linked) return linked.Any(c => address.Equals(c.address) && c.Connected);
+            // A link whose module has closed its end reads as ready with nothing to read.
+            lock (linked) return linked.Any(c => address.Equals(c.address) && c.Connected
+                && !(c.socket.Poll(0, SelectMode.SelectRead) && c.socket.Available == 0));
         }
 
         public bool Connected => socket != null && socket.Connected;
