@@ -19,7 +19,7 @@ using Xunit;
 namespace strikeKeyboardMain.Tests
 {
     /// <summary>
-    /// Runs a test's forms on an STA thread of their own. Every MessageBox they show is closed
+    /// Runs each test's forms on the one STA thread below. Every MessageBox they show is closed
     /// and its text kept in Messages.
     /// </summary>
     static class Ui
