@@ -126,15 +126,24 @@ namespace strikeKeyboardMain
             // present. It updates the setting label but never changes the saved address.
             if (!allReady)
             {
-                // 找尋相應藍牙裝置
-                var deviceHC06 = new BluetoothClient()
-                    .DiscoverDevices()
-                    .Where(d => d.Authenticated)
-                    .FirstOrDefault(device => device.DeviceName.Equals("HC-06", StringComparison.OrdinalIgnoreCase));
-                if (deviceHC06 == null)
+                try
                 {
-                    MessageBox.Show("藍牙配對異常，請重探索與設定，", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    updateLabel(labSettingStatus, "尚未設定", Color.FromArgb(255, 128, 128));
+                    // 找尋相應藍牙裝置
+                    using var discoverer = new BluetoothClient();
+                    var deviceHC06 = discoverer
+                        .DiscoverDevices()
+                        .Where(d => d.Authenticated)
+                        .FirstOrDefault(device => device.DeviceName.Equals("HC-06", StringComparison.OrdinalIgnoreCase));
+                    if (deviceHC06 == null)
+                    {
+                        MessageBox.Show("藍牙配對異常，請重探索與設定，", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        updateLabel(labSettingStatus, "尚未設定", Color.FromArgb(255, 128, 128));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // Discovery throws when the adapter is off. The form is still enabled below.
+                    MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             this.Enabled = true;
@@ -176,7 +185,7 @@ namespace strikeKeyboardMain
                 // BluetoothClient 需要一個時間，啟動前後有時間差導致有時找不到。
                 // 設置 BluetoothClient並獲取所有設備 探索藍牙設備，包客所有已配對。
                 // 建立實例再探索，確保掃描最新狀態，操作顆粒。
-                var Client = new BluetoothClient();
+                using var Client = new BluetoothClient();
                 // Runs on a thread-pool thread. The name match here is exact and case-sensitive,
                 // unlike the check in Bluetooth_Load.
                 devices = Client.DiscoverDevices(); // 探索藍牙設備
@@ -219,7 +228,13 @@ namespace strikeKeyboardMain
 
                     this.Enabled = true;
                 }));
-            });
+            }).ContinueWith(task => this.Invoke(new MethodInvoker(() =>
+            {
+                // Discovery throws when the adapter is off. The error is shown and the form is
+                // enabled again.
+                MessageBox.Show(task.Exception.InnerException.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Enabled = true;
+            })), TaskContinuationOptions.OnlyOnFaulted);
         }
 
         private void btnConnect_Click(object sender, EventArgs e)
@@ -391,8 +406,13 @@ namespace strikeKeyboardMain
 
         private void btnSelect_Click(object sender, EventArgs e)
         {
-            var device = devices
+            var device = devices?
                 .FirstOrDefault(device => device.DeviceAddress.ToString() == selecDeviceAddress);
+            // 選取 is enabled again after a connect attempt, also when no scan has listed a row.
+            if (device == null)
+            {
+                return;
+            }
             // A module that is already connected or not paired is rejected, and nothing is saved.
             if (device.Connected)
             {

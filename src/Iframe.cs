@@ -139,7 +139,10 @@ namespace strikeKeyboardMain
                 {
                     if (this.bluetoothStop == true)
                     {
-                        this.bluetoothInput.Clear();
+                        lock (this.bluetoothInput)
+                        {
+                            this.bluetoothInput.Clear();
+                        }
                         break;
                     }
                     try
@@ -149,18 +152,22 @@ namespace strikeKeyboardMain
                             throw new Exception("disconnect");
                         }
 
-                        // Trimming before the enqueue keeps the window at no more than 15 entries.
-                        if (this.bluetoothInput.Count >= maxdata)
+                        // The decoder cuts tap codes out of the same queue, so both take its lock.
+                        lock (this.bluetoothInput)
                         {
-                            this.bluetoothInput.Dequeue();
-                        }
+                            // Trimming before the enqueue keeps the window at no more than 15 entries.
+                            if (this.bluetoothInput.Count >= maxdata)
+                            {
+                                this.bluetoothInput.Dequeue();
+                            }
 
-                        string bluetoothData = "";
-                        foreach (string input in this.bluetoothInput)
-                        {
-                            bluetoothData += input;
+                            string bluetoothData = "";
+                            foreach (string input in this.bluetoothInput)
+                            {
+                                bluetoothData += input;
+                            }
+                            this.readData = bluetoothData;
                         }
-                        this.readData = bluetoothData;
                         continueInput = this.readData.Contains("CHECK");
                         if (continueInput == false)
                         {
@@ -225,7 +232,10 @@ namespace strikeKeyboardMain
                             // window.
                             data2 = " ";
                         }
-                        this.bluetoothInput.Enqueue(data2);
+                        lock (this.bluetoothInput)
+                        {
+                            this.bluetoothInput.Enqueue(data2);
+                        }
                         Thread.Sleep(30);
                     }
                     catch (Exception e)
@@ -236,11 +246,15 @@ namespace strikeKeyboardMain
                         if (e is System.IO.IOException)
                         {
                             //讀取超時
-                            this.bluetoothInput.Enqueue(" ");
+                            lock (this.bluetoothInput)
+                            {
+                                this.bluetoothInput.Enqueue(" ");
+                            }
                             continue;
                         }
-                        // Any other failure drops the client and sets the stop flag. The loop then
-                        // empties the queue and exits at the top of the next pass.
+                        // Any other failure closes and drops the client and sets the stop flag. The
+                        // loop then empties the queue and exits at the top of the next pass.
+                        Bluetooth.client?.Close();
                         Bluetooth.client = null;
                         this.bluetoothStop = true;
                         Invoke((MethodInvoker)delegate
@@ -298,31 +312,35 @@ namespace strikeKeyboardMain
                         if (thisData.IndexOf(inputArray[i]) != -1)
                         {
                             //取得失敗按鍵，把資料清除
-                            List<string> tp2;
-                            try
+                            // The reader adds to the queue and rebuilds readData under this lock.
+                            lock (this.bluetoothInput)
                             {
-                                // If the copy throws, an empty list is used and the queue ends up
-                                // emptied.
-                                tp2 = new List<string>(this.bluetoothInput);
+                                List<string> tp2;
+                                try
+                                {
+                                    // If the copy throws, an empty list is used and the queue ends up
+                                    // emptied.
+                                    tp2 = new List<string>(this.bluetoothInput);
+                                }
+                                catch
+                                {
+                                    tp2 = new List<string>();
+                                }
+                                for (int i2 = 0; i2 < tp2.Count; i2++)
+                                {
+                                    // The matched code is cut out of the stored reads, so the rebuilt
+                                    // readData no longer holds it.
+                                    tp2[i2] = tp2[i2].Replace(inputArray[i], string.Empty);
+                                }
+                                this.bluetoothInput.Clear();
+                                foreach (string temp in tp2)
+                                {
+                                    this.bluetoothInput.Enqueue(temp);
+                                }
+                                // readData is only rebuilt after the next read, so it is cut there too
+                                // and one tap sends its key only once.
+                                this.readData = this.readData.Replace(inputArray[i], string.Empty);
                             }
-                            catch
-                            {
-                                tp2 = new List<string>();
-                            }
-                            for (int i2 = 0; i2 < tp2.Count; i2++)
-                            {
-                                // The matched code is cut out of the stored reads, so the rebuilt
-                                // readData no longer holds it.
-                                tp2[i2] = tp2[i2].Replace(inputArray[i], string.Empty);
-                            }
-                            this.bluetoothInput.Clear();
-                            foreach (string temp in tp2)
-                            {
-                                this.bluetoothInput.Enqueue(temp);
-                            }
-                            // readData is only rebuilt after the next read, so it is cut there too
-                            // and one tap sends its key only once.
-                            this.readData = this.readData.Replace(inputArray[i], string.Empty);
 
                             //工作執行
                             System.Windows.Forms.SendKeys.SendWait(mapping[inputArray[i]]);
@@ -380,6 +398,9 @@ namespace strikeKeyboardMain
                         var picArr = new PictureBox[] { picCard1, picCard2, picCard3, picCard4 };
                         for (int i = 0; i < this.cardNos.Length; i++)
                         {
+                            // Each branch below sets a new bitmap, so the one it replaces is released
+                            // after it.
+                            var replaced = picArr[i].Image;
                             if (this.cardNos[i] == "")
                             {
                                 picArr[i].Image = Properties.Resources.sample;
@@ -441,8 +462,14 @@ namespace strikeKeyboardMain
                                     picArr[i].Image = Properties.Resources.sample2;
                                     picArr[i].SizeMode = PictureBoxSizeMode.Zoom;
                                 }
+                                // The sheets are new copies on every pass, and only the cut cell is kept.
+                                foreach (Bitmap sheet in fileArr)
+                                {
+                                    sheet.Dispose();
+                                }
 
                             }
+                            replaced?.Dispose();
                         }
                     });
                     Thread.Sleep(10);

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -82,6 +84,20 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
+        public void J2_AnAdapterSwitchedOffIsShownAndTheFormStaysUsable()
+        {
+            Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", Path.Combine(Path.GetTempPath(), "no adapter"));
+            Ui.Run(() => Show(new Bluetooth(), async bluetooth =>
+            {
+                Assert.True(bluetooth.Enabled);
+                Assert.Single(Ui.Messages);
+                Ui.Messages.Clear();
+                await Rescan(bluetooth);
+                Assert.Single(Ui.Messages);
+            }));
+        }
+
+        [Fact]
         public void J3_SelectSavesTheAddressForTheNextRun()
         {
             Ui.Run(() => Show(new Bluetooth(), async bluetooth =>
@@ -159,6 +175,9 @@ namespace strikeKeyboardMain.Tests
                 Ui.Click(bluetooth, "btnConnect");
                 await Ui.Until(() => Ui.Messages.Any(), "the refusal");
                 Assert.Equal("硬件連接設定尚未設定", Ui.Messages.Single());
+                // The refusal enables 選取 again, with no row listed to select.
+                Ui.Click(bluetooth, "btnSelect");
+                Assert.Equal("尚未設定", Text(bluetooth, "labSettingStatus"));
 
                 SaveAddress();
                 var live = new BluetoothClient();

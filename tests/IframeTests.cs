@@ -96,7 +96,11 @@ namespace strikeKeyboardMain.Tests
                 await Ui.Until(() => Cards(frame, "cardFileName")[1] == "clap_fruit", "card 23");
                 Assert.Equal("step3", Cards(frame, "cardFileStep")[1]);
                 Assert.Equal(new[] { "", "23", "", "" }, Cards(frame, "cardNos"));
-                Assert.False(Ui.Same(Ui.Get<PictureBox>(frame, "picCard2").Image, Resources.sample));
+                var shown = Ui.Get<PictureBox>(frame, "picCard2").Image;
+                Assert.False(Ui.Same(shown, Resources.sample));
+                // The next pass replaces the picture and releases the one it replaces.
+                await Ui.Until(() => Ui.Get<PictureBox>(frame, "picCard2").Image != shown, "the next pass");
+                Assert.Throws<ArgumentException>(() => shown.Width);
             });
         }
 

@@ -1,7 +1,7 @@
 // Stand-in for the Bluetooth stack (the InTheHand.Net.Bluetooth package), only the members that
 // strikeKeyboardMain calls. The paired modules are listed in the text file named by the environment
 // variable BLUETOOTH_DEVICES, a line each: NAME ADDRESS PAIRED(yes/no) PORT. A link to a module is a
-// TCP connection to 127.0.0.1 on its port.
+// TCP connection to 127.0.0.1 on its port. With no such file the adapter counts as switched off.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -92,7 +92,7 @@ namespace InTheHand.Net.Sockets
         public IReadOnlyCollection<Guid> InstalledServices { get; } = new[] { BluetoothService.SerialPort };
     }
 
-    public class BluetoothClient
+    public class BluetoothClient : IDisposable
     {
         private static readonly HashSet<BluetoothClient> linked = new HashSet<BluetoothClient>();
         private Socket socket;
@@ -113,7 +113,7 @@ namespace InTheHand.Net.Sockets
             var file = Environment.GetEnvironmentVariable("BLUETOOTH_DEVICES");
             if (string.IsNullOrEmpty(file) || !File.Exists(file))
             {
-                return new BluetoothDeviceInfo[0];
+                throw new SocketException((int)SocketError.NetworkDown);
             }
             return File.ReadAllLines(file)
                 .Select(line => line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
@@ -167,6 +167,11 @@ namespace InTheHand.Net.Sockets
             socket = null;
             stream = null;
             address = null;
+        }
+
+        public void Dispose()
+        {
+            Close();
         }
     }
 }
