@@ -204,7 +204,7 @@ namespace strikeKeyboardMain
                 {
                     // Sub-item order must match the column headers added in Load.
                     // lvDevice_SelectedIndexChanged reads the address from sub-item 1.
-                    var item = new ListViewItem(device.DeviceName.ToString());
+                    var item = new ListViewItem(device.DeviceName);
                     item.SubItems.Add(device.DeviceAddress.ToString());
                     item.SubItems.Add(device.Authenticated.ToString());
                     item.SubItems.Add(device.Connected.ToString());
@@ -368,7 +368,7 @@ namespace strikeKeyboardMain
                             return false;
                         }
                         // 非最後一次嘗試，等待後重試
-                        System.Threading.Thread.Sleep(500);
+                        Thread.Sleep(500);
                     }
                 }
             }
@@ -416,13 +416,13 @@ namespace strikeKeyboardMain
             // A module that is already connected or not paired is rejected, and nothing is saved.
             if (device.Connected)
             {
-                MessageBox.Show($"藍牙裝置HC-06運作中，建議中斷連接，重新啟動電池再試。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("藍牙裝置HC-06運作中，建議中斷連接，重新啟動電池再試。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             // Authenticated 已驗證
             if (!device.Authenticated)
             {
-                MessageBox.Show($"找到HC-06，但還沒有配對，建議刪除HC-06，重新手動新增藍牙裝置，在通知提示上輸入配對密碼。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("找到HC-06，但還沒有配對，建議刪除HC-06，重新手動新增藍牙裝置，在通知提示上輸入配對密碼。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             // 將字符串地址轉換為 byte[]
@@ -464,11 +464,10 @@ namespace strikeKeyboardMain
             // 實現IComparer.Compare方法
             public int Compare(object x, object y)
             {
-                System.Windows.Forms.ListViewItem itemX = (System.Windows.Forms.ListViewItem)x;
-                System.Windows.Forms.ListViewItem itemY = (System.Windows.Forms.ListViewItem)y;
+                ListViewItem itemX = (ListViewItem)x;
+                ListViewItem itemY = (ListViewItem)y;
 
-                int result;
-                result = string.Compare(itemX.SubItems[columnIndex].Text, itemY.SubItems[columnIndex].Text);
+                int result = string.Compare(itemX.SubItems[columnIndex].Text, itemY.SubItems[columnIndex].Text);
                 if (sortOrder == SortOrder.Descending)
                     result = -result;
                 return result;

@@ -191,7 +191,7 @@ namespace strikeKeyboardMain
                                     this.lisLog.Items.Clear();
                                 }
 
-                                this.lisLog.Items.Add(System.DateTime.Now.ToString("hh:mm:ss") + ": " + this.readData);
+                                this.lisLog.Items.Add(DateTime.Now.ToString("hh:mm:ss") + ": " + this.readData);
                                 // goTop is toggled by clicking the log. While it is false, new
                                 // lines do not scroll the list.
                                 if (goTop == true)
@@ -208,7 +208,7 @@ namespace strikeKeyboardMain
                                 this.lisLog.Items.Clear();
                             }
 
-                            this.lisLog.Items.Add(System.DateTime.Now.ToString("hh:mm:ss") + ": " + this.readData);
+                            this.lisLog.Items.Add(DateTime.Now.ToString("hh:mm:ss") + ": " + this.readData);
                             if (goTop == true)
                             {
                                 this.lisLog.TopIndex = this.lisLog.Items.Count - 1; // Scroll to the new item
@@ -216,7 +216,6 @@ namespace strikeKeyboardMain
                         }
 
 
-                        string data2 = string.Empty;
                         NetworkStream stream = Bluetooth.client.GetStream();
                         stream.WriteTimeout = 300;
                         stream.ReadTimeout = 300;
@@ -225,7 +224,7 @@ namespace strikeKeyboardMain
 
                         // A fresh zeroed 500-byte buffer is used for each read, so the unused tail
                         // decodes as '\0' and is stripped along with line ends and 'F'.
-                        data2 = Encoding.UTF8.GetString(data).ToString().Replace("\0", "").Replace("\r", "").Replace("\n", "").Replace("F", "");
+                        string data2 = Encoding.UTF8.GetString(data).Replace("\0", "").Replace("\r", "").Replace("\n", "").Replace("F", "");
                         if (data2.Length == 0)
                         {
                             // An empty read is stored as a blank so it still takes a slot in the
@@ -243,7 +242,7 @@ namespace strikeKeyboardMain
                         // A 300 ms read timeout arrives as an IOException. A blank is queued so
                         // the window keeps moving and a silent device still trips the no-"CHECK"
                         // rule.
-                        if (e is System.IO.IOException)
+                        if (e is IOException)
                         {
                             //讀取超時
                             lock (this.bluetoothInput)
@@ -343,7 +342,7 @@ namespace strikeKeyboardMain
                             }
 
                             //工作執行
-                            System.Windows.Forms.SendKeys.SendWait(mapping[inputArray[i]]);
+                            SendKeys.SendWait(mapping[inputArray[i]]);
                         }
                     }
 
@@ -411,7 +410,6 @@ namespace strikeKeyboardMain
                             {
                                 int cno = Convert.ToInt32(this.cardNos[i]);
 
-                                Bitmap sourceImage = Properties.Resources.sample2;
                                 int x = 0;
                                 int a = 462;
                                 int y = 0;
@@ -440,7 +438,6 @@ namespace strikeKeyboardMain
                                 if (cardMapping.TryGetValue(cno, out int targetCard))
                                 {
                                     x = targetCard * a;
-                                    sourceImage = fileArr[y];
                                     this.cardFileName[i] = fileArrName[y];
                                     this.cardFileStep[i] = "step" + (targetCard + 1);
 
@@ -449,7 +446,7 @@ namespace strikeKeyboardMain
                                     {
                                         // Source and destination are the same size, so pixels copy 1:1
                                         // and the 462×462 bitmap keeps only the cell that starts at x.
-                                        g3.DrawImage(sourceImage, new Rectangle(0, 0, 4620, a), new Rectangle(x, 0, 4620, a), GraphicsUnit.Pixel);
+                                        g3.DrawImage(fileArr[y], new Rectangle(0, 0, 4620, a), new Rectangle(x, 0, 4620, a), GraphicsUnit.Pixel);
                                     }
                                     picArr[i].Image = a3;
                                     picArr[i].SizeMode = PictureBoxSizeMode.Zoom;
@@ -526,10 +523,10 @@ namespace strikeKeyboardMain
                         // post goes out a second later.
                         if (Convert.ToBoolean(result["status"]) == false)
                         {
-                            throw new Exception($"addUpdateDevice, status is false");
+                            throw new Exception("addUpdateDevice, status is false");
                         }
                     }
-                    catch (Exception ex)
+                    catch
                     {
 
                     }
