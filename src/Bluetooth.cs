@@ -26,7 +26,7 @@ namespace strikeKeyboardMain
         /// </summary>
         public static BluetoothClient client;
         public bool allReady;
-        public string selecDeviceAddress;
+        public string selectedDeviceAddress;
         /// <summary>
         /// Filled by the scan in btnReset_Click on a worker thread. btnSelect_Click looks up the
         /// chosen row here, so it only holds devices from the last scan.
@@ -398,7 +398,7 @@ namespace strikeKeyboardMain
                     int selectedIndex = listView.SelectedIndices[0];
                     // The address text has the DeviceAddress.ToString() form, which
                     // btnSelect_Click compares against to find the device.
-                    selecDeviceAddress = listView.Items[selectedIndex].SubItems[1].Text;
+                    selectedDeviceAddress = listView.Items[selectedIndex].SubItems[1].Text;
                     btnSelect.Enabled = true;
                 }
             }
@@ -407,7 +407,7 @@ namespace strikeKeyboardMain
         private void btnSelect_Click(object sender, EventArgs e)
         {
             var device = devices?
-                .FirstOrDefault(device => device.DeviceAddress.ToString() == selecDeviceAddress);
+                .FirstOrDefault(device => device.DeviceAddress.ToString() == selectedDeviceAddress);
             // 選取 is enabled again after a connect attempt, also when no scan has listed a row.
             if (device == null)
             {

@@ -224,16 +224,16 @@ namespace strikeKeyboardMain
 
                         // A fresh zeroed 500-byte buffer is used for each read, so the unused tail
                         // decodes as '\0' and is stripped along with line ends and 'F'.
-                        string data2 = Encoding.UTF8.GetString(data).Replace("\0", "").Replace("\r", "").Replace("\n", "").Replace("F", "");
-                        if (data2.Length == 0)
+                        string received = Encoding.UTF8.GetString(data).Replace("\0", "").Replace("\r", "").Replace("\n", "").Replace("F", "");
+                        if (received.Length == 0)
                         {
                             // An empty read is stored as a blank so it still takes a slot in the
                             // window.
-                            data2 = " ";
+                            received = " ";
                         }
                         lock (this.bluetoothInput)
                         {
-                            this.bluetoothInput.Enqueue(data2);
+                            this.bluetoothInput.Enqueue(received);
                         }
                         Thread.Sleep(30);
                     }
@@ -314,25 +314,25 @@ namespace strikeKeyboardMain
                             // The reader adds to the queue and rebuilds readData under this lock.
                             lock (this.bluetoothInput)
                             {
-                                List<string> tp2;
+                                List<string> reads;
                                 try
                                 {
                                     // If the copy throws, an empty list is used and the queue ends up
                                     // emptied.
-                                    tp2 = new List<string>(this.bluetoothInput);
+                                    reads = new List<string>(this.bluetoothInput);
                                 }
                                 catch
                                 {
-                                    tp2 = new List<string>();
+                                    reads = new List<string>();
                                 }
-                                for (int i2 = 0; i2 < tp2.Count; i2++)
+                                for (int i2 = 0; i2 < reads.Count; i2++)
                                 {
                                     // The matched code is cut out of the stored reads, so the rebuilt
                                     // readData no longer holds it.
-                                    tp2[i2] = tp2[i2].Replace(inputArray[i], string.Empty);
+                                    reads[i2] = reads[i2].Replace(inputArray[i], string.Empty);
                                 }
                                 this.bluetoothInput.Clear();
-                                foreach (string temp in tp2)
+                                foreach (string temp in reads)
                                 {
                                     this.bluetoothInput.Enqueue(temp);
                                 }
@@ -411,7 +411,7 @@ namespace strikeKeyboardMain
                                 int cno = Convert.ToInt32(this.cardNos[i]);
 
                                 int x = 0;
-                                int a = 462;
+                                int cellSize = 462;
                                 int y = 0;
                                 Bitmap[] fileArr = { Properties.Resources.clap_animal, Properties.Resources.clap_face, Properties.Resources.clap_fruit, Properties.Resources.clap_text, Properties.Resources.clap_transportation };
                                 string[] fileArrName = { "clap_animal", "clap_face", "clap_fruit", "clap_text", "clap_transportation" };
@@ -437,18 +437,18 @@ namespace strikeKeyboardMain
                                 // Numbers outside 1–50 fall to the else branch.
                                 if (cardMapping.TryGetValue(cno, out int targetCard))
                                 {
-                                    x = targetCard * a;
+                                    x = targetCard * cellSize;
                                     this.cardFileName[i] = fileArrName[y];
                                     this.cardFileStep[i] = "step" + (targetCard + 1);
 
-                                    Bitmap a3 = new Bitmap(a, a);
-                                    using (Graphics g3 = Graphics.FromImage(a3))
+                                    Bitmap cell = new Bitmap(cellSize, cellSize);
+                                    using (Graphics g = Graphics.FromImage(cell))
                                     {
                                         // Source and destination are the same size, so pixels copy 1:1
                                         // and the 462×462 bitmap keeps only the cell that starts at x.
-                                        g3.DrawImage(fileArr[y], new Rectangle(0, 0, 4620, a), new Rectangle(x, 0, 4620, a), GraphicsUnit.Pixel);
+                                        g.DrawImage(fileArr[y], new Rectangle(0, 0, 4620, cellSize), new Rectangle(x, 0, 4620, cellSize), GraphicsUnit.Pixel);
                                     }
-                                    picArr[i].Image = a3;
+                                    picArr[i].Image = cell;
                                     picArr[i].SizeMode = PictureBoxSizeMode.Zoom;
 
                                 }
