@@ -25,7 +25,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J1_OpenShowsTheSavedAddressAndNoLink()
+        public void OpenShowsTheSavedAddressAndNoLink()
         {
             SaveAddress();
             Ui.Run(async () =>
@@ -39,7 +39,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J1_OpenWithNoPairedModuleSaysSo()
+        public void OpenWithNoPairedModuleSaysSo()
         {
             SaveAddress();
             Modules($"HC-06 {Address} no {hc06.Port}", $"Speaker 001122334455 yes {hc06.Port}");
@@ -52,7 +52,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J2_RescanListsTheHC06ModulesByAddressDescending()
+        public void RescanListsTheHC06ModulesByAddressDescending()
         {
             SaveAddress();
             Modules($"HC-06 001122334455 yes 1", $"HC-06 {Address} yes {hc06.Port}", "hc-06 AABBCCDDEEFF yes 2", "Speaker FFEEDDCCBBAA yes 3");
@@ -70,7 +70,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J2_RescanWithNoHC06Warns()
+        public void RescanWithNoHC06Warns()
         {
             Modules("Speaker FFEEDDCCBBAA yes 3");
             Ui.Run(() => Show(new Bluetooth(), async bluetooth =>
@@ -84,7 +84,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J2_AnAdapterSwitchedOffIsShownAndTheFormStaysUsable()
+        public void AnAdapterSwitchedOffIsShownAndTheFormStaysUsable()
         {
             Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", Path.Combine(Path.GetTempPath(), "no adapter"));
             Ui.Run(() => Show(new Bluetooth(), async bluetooth =>
@@ -98,7 +98,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J3_SelectSavesTheAddressForTheNextRun()
+        public void SelectSavesTheAddressForTheNextRun()
         {
             Ui.Run(() => Show(new Bluetooth(), async bluetooth =>
             {
@@ -114,7 +114,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J3_SelectRefusesAConnectedOrUnpairedModule()
+        public void SelectRefusesAConnectedOrUnpairedModule()
         {
             Modules($"HC-06 {Address} yes {hc06.Port}", $"HC-06 001122334455 no {hc06.Port}");
             var other = new BluetoothClient();
@@ -144,7 +144,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J4_ColumnClickSortsAndASecondClickReverses()
+        public void ColumnClickSortsAndASecondClickReverses()
         {
             Modules($"HC-06 001122334455 yes 1", $"HC-06 {Address} yes {hc06.Port}");
             Ui.Run(() => Show(new Bluetooth(), async bluetooth =>
@@ -160,7 +160,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J5_ConnectLinksAndCloses()
+        public void ConnectLinksAndCloses()
         {
             Ui.Run(Link);
             Assert.True(Bluetooth.client.Connected);
@@ -168,7 +168,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J5_ConnectRefusesWithNoAddressOrALiveLink()
+        public void ConnectRefusesWithNoAddressOrALiveLink()
         {
             Ui.Run(() => Show(new Bluetooth(), async bluetooth =>
             {
@@ -192,7 +192,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J5_ConnectFailsAfterFiveTries()
+        public void ConnectFailsAfterFiveTries()
         {
             hc06.Dispose();
             Ui.Run(async () =>
@@ -211,7 +211,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J6_OpenWithALiveLinkClosesAtOnce()
+        public void OpenWithALiveLinkClosesAtOnce()
         {
             Ui.Run(async () =>
             {

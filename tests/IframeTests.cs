@@ -44,7 +44,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J7_OpenShowsTheUsersPageThenMaximizes()
+        public void OpenShowsTheUsersPageThenMaximizes()
         {
             Practice(async frame =>
             {
@@ -58,7 +58,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J8_ASilentModuleTurnsTheLightRedAndDropsTheLink()
+        public void ASilentModuleTurnsTheLightRedAndDropsTheLink()
         {
             Practice(async frame =>
             {
@@ -73,7 +73,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J9_EachTapTypesItsLetterOnce()
+        public void EachTapTypesItsLetterOnce()
         {
             Practice(async frame =>
             {
@@ -88,7 +88,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J10_ACardShowsItsCell()
+        public void ACardShowsItsCell()
         {
             Practice(async frame =>
             {
@@ -105,7 +105,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J10_ACardTakenOffClearsAndANumberOutside1To50ShowsSample2()
+        public void ACardTakenOffClearsAndANumberOutside1To50ShowsSample2()
         {
             Practice(async frame =>
             {
@@ -122,7 +122,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J11_TheCardsArePostedEverySecond()
+        public void TheCardsArePostedEverySecond()
         {
             Practice(async frame =>
             {
@@ -132,7 +132,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J11_AFalseStatusIsIgnoredUntilTheNextPost()
+        public void AFalseStatusIsIgnoredUntilTheNextPost()
         {
             Practice(async frame =>
             {
@@ -141,7 +141,7 @@ namespace strikeKeyboardMain.Tests
         }
 
         [Fact]
-        public void J12_BackStopsTheLoopsAndCloses()
+        public void BackStopsTheLoopsAndCloses()
         {
             Practice(async frame =>
             {

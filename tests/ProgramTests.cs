@@ -8,7 +8,7 @@ namespace strikeKeyboardMain.Tests
     public class ProgramTests : Board
     {
         [Fact]
-        public void J0_MainLinksThenRunsThePracticeWindowForTheUser()
+        public void MainLinksThenRunsThePracticeWindowForTheUser()
         {
             SaveAddress();
             string page = null;
