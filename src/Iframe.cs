@@ -314,17 +314,7 @@ namespace strikeKeyboardMain
                             // The reader adds to the queue and rebuilds readData under this lock.
                             lock (this.bluetoothInput)
                             {
-                                List<string> reads;
-                                try
-                                {
-                                    // If the copy throws, an empty list is used and the queue ends up
-                                    // emptied.
-                                    reads = new List<string>(this.bluetoothInput);
-                                }
-                                catch
-                                {
-                                    reads = new List<string>();
-                                }
+                                List<string> reads = new List<string>(this.bluetoothInput);
                                 for (int i2 = 0; i2 < reads.Count; i2++)
                                 {
                                     // The matched code is cut out of the stored reads, so the rebuilt
